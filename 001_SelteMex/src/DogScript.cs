@@ -57,6 +57,7 @@ public class DogScript : MonoBehaviour {
 			animation.wrapMode = WrapMode.Once;
 			animation.Play ();
 		}
+		SliderUpdate ();
 		// Falling below -40 fails the level; ended keeps the coroutine from being started again on
 		// every later frame.
 		if (transform.position.y < -40 && !ended) {
@@ -367,6 +368,12 @@ public class DogScript : MonoBehaviour {
 			animation["start & End Eating"].speed = 3f;
 			animation.Play ();
 			StartCoroutine(SniffBool());
+			// In a bomb level a sniff shows the distance to the bomb for 10 s.
+			if(bomb)
+			{
+				updateSlider = true;
+				StartCoroutine(SliderUpdateBool());
+			}
 		}
 	}
 

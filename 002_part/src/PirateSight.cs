@@ -24,6 +24,7 @@ public class PirateSight : MonoBehaviour
 		if (col.gameObject.CompareTag ("Player") && spotted == false) {
 			pirateScript.StartCoroutine ("DogSpotted");
 			spotted = true;
+			StartCoroutine (ResetSpottedBool ());
 		}
 	}
 
