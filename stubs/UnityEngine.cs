@@ -126,8 +126,8 @@ namespace UnityEngine
 			Time.time += deltaTime;
 			frame++;
 			var scripts = GameObject.scene.SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
-			foreach (var b in scripts.Where (b => !b.started).ToList ())
-				if (Live (b)) {
+			foreach (var b in scripts)
+				if (!b.started && Live (b)) {
 					b.started = true;
 					Call (b, "Start");
 				}
