@@ -40,6 +40,10 @@ public class ChaseTests : GameTest
 		Engine.Run (0.3f);
 		enemy.SendMessage ("OnTriggerEnter", enemy.waypoints [1].GetComponent<Collider> ());
 		Assert.Equal (0, enemy.curretTargetNumber);
+		enemy.SendMessage ("OnTriggerEnter", Thing ("LastWaypoint").collider);
+		enemy.SendMessage ("OnTriggerEnter", Thing ("LastWaypoint").collider);
+		Engine.Frame ();
+		Assert.Equal (1, enemy.curretTargetNumber);
 		dog.Attack ();
 		dog.SendMessage ("OnTriggerStay", enemy.collider);
 		Engine.Frame ();

@@ -39,4 +39,18 @@ public class PropTests : GameTest
 		Engine.Run (1.4f);
 		Assert.Equal (2.5f, boat.waterLevel);
 	}
+
+	[Fact]
+	public void BoatFloat2RisesHalfAUnitOverFramesAndSinksBack ()
+	{
+		var boat = new GameObject ().AddComponent<BoatFloat> ();
+		Engine.Frame ();
+		boat.StartCoroutine ("floatTween2");
+		Engine.Run (1);
+		Assert.InRange (boat.transform.position.y, 0.2f, 0.3f);
+		Engine.Run (1.02f);
+		Assert.InRange (boat.transform.position.y, 0.49f, 0.5f);
+		Engine.Run (2.1f);
+		Assert.InRange (boat.transform.position.y, -0.01f, 0.01f);
+	}
 }

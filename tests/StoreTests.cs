@@ -30,6 +30,9 @@ public class StoreTests : GameTest
 		Assert.Equal (0, PlayerPrefs.GetInt ("Coins"));
 		PlayerPrefs.SetInt ("Coins", 7);
 		Assert.Equal (7, Currency.GetCoinAmount ());
+		PlayerPrefs.SetInt ("Coins", 30);
+		Currency.UpdateCoins (5, false);
+		Assert.Equal (35, PlayerPrefs.GetInt ("Coins"));
 	}
 
 	[Fact]

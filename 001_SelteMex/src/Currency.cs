@@ -15,11 +15,12 @@ public class Currency
 
 		}
 		/// <summary>
-		/// Works on the in-memory value, which is loaded only by GetCoinAmount; deductions floor at
-		/// 0, e.g. 5 minus 8 saves 0.
+		/// Loads the saved value first, so coins given before any read keep the balance; deductions
+		/// floor at 0, e.g. 5 minus 8 saves 0.
 		/// </summary>
 		public static void UpdateCoins(int coins,bool deductCoins)
 		{
+			ManagePlayerPrefs ();
 			if (!deductCoins) {
 						_Coins += coins;
 			}else if(deductCoins){

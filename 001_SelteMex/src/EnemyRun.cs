@@ -144,9 +144,11 @@ public class EnemyRun : MonoBehaviour {
 		}
 		if(col.gameObject.CompareTag("LastWaypoint"))
 		{
-			// Not bounds-checked; the next LookAt indexes past the array if this was the last
-			// waypoint.
-			curretTargetNumber ++;
+			// Stays on the final waypoint once it is the target.
+			if(curretTargetNumber<waypoints.Length-1)
+			{
+				curretTargetNumber ++;
+			}
 		}
 		
 		if(col.gameObject.CompareTag("EscapePoint"))

@@ -37,11 +37,13 @@ public class BoatFloat : MonoBehaviour
   		float tempY = _transformCache.position.y;
   		for(float i = 0; i <= 1; i += 0.01f) {
   			_transformCache.position = new Vector3(_transformCache.position.x, Mathf.Lerp(tempY, tempY + 0.5f, i), _transformCache.position.z);
+  			yield return null;
   		}
   		// The descent starts from the height just reached.
   		tempY = _transformCache.position.y;
 	  	for(float i = 0; i <= 1; i += 0.01f) {
   			_transformCache.position = new Vector3(_transformCache.position.x, Mathf.Lerp(tempY, tempY - 0.5f, i), _transformCache.position.z);
+  			yield return null;
   		}
   		done = true;
   	}
