@@ -118,7 +118,7 @@ namespace TorlaRa{
 			{
 				// Stays null when the context does not implement IinAppPurchaseEvents; the last
 				// non-null context is kept for later purchases.
-				callbackObj = (object)context as IinAppPurchaseEvents;
+				callbackObj = context as IinAppPurchaseEvents;
 			}
 				
 			
